@@ -44,17 +44,17 @@ namespace IOCDayTwo
         {
             // Throws if T has no registered component; the cast assumes the component implements
             // T.
-            return (T)kernel[typeof(T)];
+            return (T)kernel.Resolve(typeof(T));
         }
 
         private object Resolve(Type service)
         {
-            return kernel[service];
+            return kernel.Resolve(service);
         }
 
         private object Resolve(string key)
         {
-            return kernel[key];
+            return kernel.Resolve<object>(key);
         }
         public void  Dispose()
         {
