@@ -1,0 +1,1 @@
+CREATE TABLE UserInfo (UserId int, UserName nvarchar(50), Email nvarchar(100), Phone nvarchar(20));
