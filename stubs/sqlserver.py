@@ -52,8 +52,11 @@ def run(sql):
     for row in rows:
         answer += b'\xD1'
         for value in row:
-            text = b'' if value is None else str(value).encode('utf-16-le')
-            answer += b'\xFF\xFF' if value is None else struct.pack('<H', len(text)) + text
+            if value is None:
+                answer += b'\xFF\xFF'
+            else:
+                text = str(value).encode('utf-16-le')
+                answer += struct.pack('<H', len(text)) + text
     return answer + done(0x10, len(rows))
 
 
