@@ -45,7 +45,7 @@ def run(sql):
         body = struct.pack('<IBBH', 50000, 1, 16, len(message)) + message.encode('utf-16-le')
         return token(0xAA, body + b_varchar('sqlserver.py') + b_varchar('') + struct.pack('<I', 1)) + done(2)
     if cursor.description is None:
-        return done(0x10, cursor.rowcount)
+        return done(0x10, max(cursor.rowcount, 0))
     answer = struct.pack('<BH', 0x81, len(cursor.description))
     for column in cursor.description:
         answer += struct.pack('<IHBH', 0, 1, 0xE7, 8000) + bytes.fromhex('0904D00034') + b_varchar(column[0])
