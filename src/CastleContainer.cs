@@ -42,9 +42,8 @@ namespace IOCDayTwo
 
         public T Resolve<T>()
         {
-            // Throws if T has no registered component; the cast assumes the component implements
-            // T.
-            return (T)kernel.Resolve(typeof(T));
+            // Throws if T has no registered component.
+            return kernel.Resolve<T>();
         }
 
         private object Resolve(Type service)
